@@ -7,7 +7,8 @@ public class spawn_paodans : MonoBehaviour {
 	private Transform spawn_paodan;
 	// Use this for initialization
 	void Start () {
-		
+		spawn_paodan = transform;
+		StartCoroutine (spawn_pao ());
 	}
 	
 	// Update is called once per frame
