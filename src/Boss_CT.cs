@@ -48,7 +48,7 @@ public class Boss_CT : MonoBehaviour
             _baozha.transform.parent = spawn_boss_pos.transform;
             Destroy(_baozha, 1f);
             Destroy(other.gameObject, 0.1f);
-            if (boss_health <= 0)
+            if (boss_health == 0)
             {
                 spawn_bs.IsSpawnboss = false;
                 spawn_bs.boss_die = true;

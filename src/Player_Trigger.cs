@@ -82,12 +82,11 @@ public class Player_Trigger : MonoBehaviour {
         if (jias)                  //判断是否使用了氮气
         {
             jstimes -= Time.deltaTime;
-            // A boost hides the shield object as well as the boost effect, even while a shield
-            // pickup is still counting down.
+            // A shield pickup that is still counting down keeps its shield object.
             if (jstimes <= 0)       //计时器结束之后，清空氮气和护盾特效
             {
                 jiasu.SetActive(false);
-                hd.SetActive(false);
+                hd.SetActive(hudun);
                 jias = false;  
             }
         }
@@ -153,6 +152,7 @@ public class Player_Trigger : MonoBehaviour {
         {
             GameObject temp = Instantiate(jialiang, texiao_position.position, Quaternion.identity);
             temp.transform.parent = this.transform;        //实例化碰撞特效
+            Destroy(temp, 0.5f);                           //摧毁碰撞特效
 
             hd.SetActive(true);
 

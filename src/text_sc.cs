@@ -47,8 +47,8 @@ public class text_sc : MonoBehaviour {
 		shuzi [2].enabled = false;
 		shuzi [3].enabled = false;
 		StartCoroutine (huanshuzi ());
-		hujiashumu.fillAmount = hj;
 		hj = 1;
+		hujiashumu.fillAmount = hj;
 		biaozhi.enabled = false;
     }
 	

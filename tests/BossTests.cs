@@ -22,13 +22,24 @@ public class BossTests
         Shoot(9);
         Assert.Equal(1, Count("boss"));
         Assert.Equal(f, pc.f);
+        // A spare missile, to hit the boss while it falls.
+        for (int i = 0; i < 200 && Count("daodans") == 0; i++)
+        {
+            Play("hit floor cube");
+        }
+        Play("hit daodans");
         Shoot(1);
         Assert.Equal("clip_war", manager.clip.name);
         Assert.Equal(1, pc.s);
         Assert.InRange(pc.f, f - 0.1f, f);
         Assert.InRange(pc.js + 3000 - bosses.current_lc, 0, 2);
         Assert.Equal(2, bosses.i);
-        Play("wait 0.4");
+        int goal = bosses.current_lc;
+        Play("wait 0.15", "hit daodan boss");
+        Assert.Equal(2, bosses.i);
+        Assert.Equal(goal, bosses.current_lc);
+        Assert.InRange(pc.f, f - 0.3f, f);
+        Play("wait 0.25");
         Assert.Equal(0, Count("boss"));
         Assert.True(pc.f < f - 0.3f);
     }

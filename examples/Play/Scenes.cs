@@ -64,7 +64,6 @@ public static class Scenes
         tc.biaozhi.gameObject.AddComponent<AudioSource>();
         tc.juli = Ui<Text>("juli");
         tc.huodejinbi = Ui<Text>("huodejinbi");
-        tc.hj = 1;
 
         GameObject effect = Prefab(Make("effect", "effect"));
         GameObject spawn_boss = Make("spawn_boss", "spawn_boss", car.transform, track);
