@@ -23,11 +23,7 @@ public class BossTests
         Assert.Equal(1, Count("boss"));
         Assert.Equal(f, pc.f);
         // A spare missile, to hit the boss while it falls.
-        for (int i = 0; i < 200 && Count("daodans") == 0; i++)
-        {
-            Play("hit floor cube");
-        }
-        Play("hit daodans");
+        Arm();
         Shoot(1);
         Assert.Equal("clip_war", manager.clip.name);
         Assert.Equal(1, pc.s);

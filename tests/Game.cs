@@ -59,16 +59,23 @@ static class Game
         return bosses;
     }
 
-    // Shoots the boss with one missile a hit, each picked up from the boss-phase tiles.
+    // Puts a missile on the car, picked up from the boss-phase tiles.
+    public static void Arm()
+    {
+        for (int i = 0; i < 200 && Count("daodans") == 0; i++)
+        {
+            Play("hit floor cube");
+        }
+        Play("wait 0.2", "hit daodans");
+    }
+
+    // Shoots the boss with one missile a hit.
     public static void Shoot(int hits)
     {
         for (int hit = 0; hit < hits; hit++)
         {
-            for (int i = 0; i < 200 && Count("daodans") == 0; i++)
-            {
-                Play("hit floor cube");
-            }
-            Play("wait 0.2", "hit daodans", "hit daodan boss");
+            Arm();
+            Play("hit daodan boss");
         }
     }
 }
