@@ -42,7 +42,7 @@ public class Boss_CT : MonoBehaviour
         if (other.tag == "daodan")
         {
             boss_health--;
-            GameObject _baozha = Instantiate(baozha, other.transform.position, Quaternion.identity) as GameObject;
+            GameObject _baozha = Instantiate(baozha, other.transform.position, Quaternion.identity);
             // Parenting under the spawn point keeps the hit effect moving with it until it is
             // removed after one second.
             _baozha.transform.parent = spawn_boss_pos.transform;
@@ -57,7 +57,7 @@ public class Boss_CT : MonoBehaviour
                     this.manager.GetComponent<AudioSource>().Play();
                 }
                 this.boss_health = 0;
-                GameObject baozha_die1 = Instantiate(baozha_die, boss_position.position, baozha_die.transform.rotation) as GameObject;
+                GameObject baozha_die1 = Instantiate(baozha_die, boss_position.position, baozha_die.transform.rotation);
                 baozha_die1.transform.parent = boss_position;
                 Destroy(baozha_die1,2f);
                 // This runs before the increment. With pc.js at 500, the first defeat (i 0) gives
