@@ -100,8 +100,7 @@ public class PlayerC : MonoBehaviour
 		times += Time.deltaTime;
 
 		Vector3 tilt = Vector3.zero;
-		var accel = Input.acceleration.x*10;
-		tilt.x =accel;
+		tilt.x =Input.acceleration.x*10;
 		// Tilt is scaled tenfold and clamped to 1, so past 0.1 g sideways steering saturates at 3
 		// units per second.
 		if (tilt.sqrMagnitude > 1)

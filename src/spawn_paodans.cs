@@ -22,6 +22,6 @@ public class spawn_paodans : MonoBehaviour {
 	IEnumerator spawn_pao()
 	{
 		yield return new WaitForSeconds (2);
-		GameObject fashe=GameObject.Instantiate (paodan, spawn_paodan.position,Quaternion.identity);
+		GameObject.Instantiate (paodan, spawn_paodan.position,Quaternion.identity);
 	}
 }
