@@ -10,7 +10,7 @@ using System;
 /// </summary>
 public class spawn_bosses : MonoBehaviour {
 
-	private GameObject bosses;
+	private GameObject spawned_boss;
 	public GameObject[] boss;
 	public bool IsSpawnboss;
 	public Image jinggao;
@@ -38,10 +38,10 @@ public class spawn_bosses : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (bosses!=null) {
+		if (spawned_boss!=null) {
 			// A lerp factor of 1 snaps the boss to x 330.70, 40 units ahead of this object,
 			// keeping its height.
-			bosses.transform.position = Vector3.Lerp (bosses.transform.position, new Vector3 (330.70f, bosses.transform.position.y, 40 + transform.position.z), 1);
+			spawned_boss.transform.position = Vector3.Lerp (spawned_boss.transform.position, new Vector3 (330.70f, spawned_boss.transform.position.y, 40 + transform.position.z), 1);
 		}
 	}
 
@@ -75,9 +75,9 @@ public class spawn_bosses : MonoBehaviour {
 					jinggao.GetComponent<AudioSource>().Play ();
 					yield return new WaitForSeconds (1);
 					jinggao.enabled = false;
-					int boss_length = UnityEngine.Random.Range (0, boss.Length);					
+					int boss_index = UnityEngine.Random.Range (0, boss.Length);					
 					// Created 50 units ahead; Update then pulls it to 40.
-					bosses = GameObject.Instantiate (boss [boss_length], new Vector3 (330.70f, boss [boss_length].transform.position.y, transform.position.z + 50), boss [boss_length].transform.rotation);
+					spawned_boss = GameObject.Instantiate (boss [boss_index], new Vector3 (330.70f, boss [boss_index].transform.position.y, transform.position.z + 50), boss [boss_index].transform.rotation);
 					boss_die = false;	
 			}
 		}
