@@ -39,16 +39,16 @@ public class spawn_jinbi : MonoBehaviour {
 		int touzi = UnityEngine.Random.Range (0, 100);
 		if (spawn_bs.IsSpawnboss==false&&touzi<30&&spawn_bs.IsSpawnboss==false) 
 		{			
-			int suiji = UnityEngine.Random.Range (0, 2);
-			zaw = GameObject.Instantiate (zhangaiwu [suiji], new Vector3 (transform.position.x, zhangaiwu [suiji].transform.position.y, transform.position.z), zhangaiwu [suiji].transform.rotation);
+			int zhangaiwu_index = UnityEngine.Random.Range (0, 2);
+			zaw = GameObject.Instantiate (zhangaiwu [zhangaiwu_index], new Vector3 (transform.position.x, zhangaiwu [zhangaiwu_index].transform.position.y, transform.position.z), zhangaiwu [zhangaiwu_index].transform.rotation);
 			// Parenting makes the obstacle move and be destroyed with this tile.
 			zaw.transform.parent = transform;
 		}
 
 		if (spawn_bs.IsSpawnboss==false&&touzi > 60&&spawn_bs.IsSpawnboss==false) 
 		{			
-			int sz = UnityEngine.Random.Range (3, 7);
-			zaw = GameObject.Instantiate (zhangaiwu [sz], new Vector3 (transform.position.x-0.25f, zhangaiwu [sz].transform.position.y, transform.position.z), zhangaiwu [sz].transform.rotation);
+			int zhangaiwu_index = UnityEngine.Random.Range (3, 7);
+			zaw = GameObject.Instantiate (zhangaiwu [zhangaiwu_index], new Vector3 (transform.position.x-0.25f, zhangaiwu [zhangaiwu_index].transform.position.y, transform.position.z), zhangaiwu [zhangaiwu_index].transform.rotation);
 			zaw.transform.parent = transform;
 		}	
 

@@ -45,10 +45,10 @@ public class spawn_objects : MonoBehaviour {
   {
         // Range(1,100) yields 1-99, so an item appears only on 98 or 99, about 2 in 99.
         if (UnityEngine.Random.Range(1, 100) > 97) {
-			int suiji = UnityEngine.Random.Range (0, daoju_position.Length);
-			int suiji1 = UnityEngine.Random.Range (0, daoju.Length);
-            GameObject daoj=GameObject.Instantiate(daoju[suiji1], new Vector3(daoju_position[suiji].position.x, daoju[suiji1].transform.position.y, daoju_position[suiji].position.z), daoju[suiji1].transform.rotation);
-			daoj.transform.parent = daoju_position [suiji];
+			int position_index = UnityEngine.Random.Range (0, daoju_position.Length);
+			int daoju_index = UnityEngine.Random.Range (0, daoju.Length);
+            GameObject daoj=GameObject.Instantiate(daoju[daoju_index], new Vector3(daoju_position[position_index].position.x, daoju[daoju_index].transform.position.y, daoju_position[position_index].position.z), daoju[daoju_index].transform.rotation);
+			daoj.transform.parent = daoju_position [position_index];
 		}
 
 		
@@ -57,17 +57,17 @@ public class spawn_objects : MonoBehaviour {
 		// times in 99.
 		if(spawn_bs.jinggao.enabled==false && spawn_bs.IsSpawnboss ==true &&UnityEngine.Random.Range(1,100)>60) 
         {
-			int suiji = UnityEngine.Random.Range (0, daoju_position.Length);
-			dd=GameObject.Instantiate (daodan, new Vector3 (daoju_position [suiji].position.x, daodan.transform.position.y, daoju_position [suiji].position.z), daodan.transform.rotation);
-			dd.transform.parent = daoju_position [suiji];
+			int position_index = UnityEngine.Random.Range (0, daoju_position.Length);
+			dd=GameObject.Instantiate (daodan, new Vector3 (daoju_position [position_index].position.x, daodan.transform.position.y, daoju_position [position_index].position.z), daodan.transform.rotation);
+			dd.transform.parent = daoju_position [position_index];
 		}
 
 		// 1-24 gives a bomb about 24 times in 99, rolled independently of the missile.
 		if (spawn_bs.jinggao.enabled == false&&spawn_bs.IsSpawnboss == true && UnityEngine.Random.Range(1,100)<25) 
 		{
-			int suiji = UnityEngine.Random.Range (0, daoju_position.Length);
-			zd=GameObject.Instantiate (zhadan, new Vector3 (daoju_position [suiji].position.x, zhadan.transform.position.y, daoju_position [suiji].position.z), zhadan.transform.rotation);
-			zd.transform.parent = daoju_position [suiji];
+			int position_index = UnityEngine.Random.Range (0, daoju_position.Length);
+			zd=GameObject.Instantiate (zhadan, new Vector3 (daoju_position [position_index].position.x, zhadan.transform.position.y, daoju_position [position_index].position.z), zhadan.transform.rotation);
+			zd.transform.parent = daoju_position [position_index];
 		}
 	}
 
