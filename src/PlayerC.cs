@@ -179,9 +179,9 @@ public class PlayerC : MonoBehaviour
 					GetComponent<Rigidbody>().velocity = new Vector3(0, 6.5f, 0);
 					jump = true;
 					tiao.GetComponent<AudioSource>().Play();
-					GameObject xj = Instantiate(baokaishis, tiao.transform.position, Quaternion.identity);
-					xj.transform.parent = tiao.transform;
-					Destroy(xj, 1f);
+					GameObject jump_effect = Instantiate(baokaishis, tiao.transform.position, Quaternion.identity);
+					jump_effect.transform.parent = tiao.transform;
+					Destroy(jump_effect, 1f);
 
 				}
 
